@@ -101,7 +101,7 @@ namespace UnityEngine
         //-------------------------------------------------------
         static List<MonoBehaviour> Behaviours()
         {
-            return objects.SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
+            return objects.SelectMany(o => o.behaviours).ToList();
         }
         //-------------------------------------------------------
         // Enabled colliders of active objects are spheres; a pair that starts to overlap tells both objects once.
@@ -123,8 +123,8 @@ namespace UnityEngine
             contacts = now;
             foreach ((Collider a, Collider b) in entered)
             {
-                foreach (MonoBehaviour m in a.gameObject.components.OfType<MonoBehaviour>().ToList()) m.Send("OnTriggerEnter", b);
-                foreach (MonoBehaviour m in b.gameObject.components.OfType<MonoBehaviour>().ToList()) m.Send("OnTriggerEnter", a);
+                foreach (MonoBehaviour m in a.gameObject.behaviours) m.Send("OnTriggerEnter", b);
+                foreach (MonoBehaviour m in b.gameObject.behaviours) m.Send("OnTriggerEnter", a);
             }
         }
     }

@@ -66,6 +66,10 @@ namespace UnityEngine
         {
             get { return this; }
         }
+        internal List<MonoBehaviour> behaviours
+        {
+            get { return components.OfType<MonoBehaviour>().ToList(); }
+        }
         //-------------------------------------------------------
         public bool activeInHierarchy
         {
@@ -100,7 +104,7 @@ namespace UnityEngine
         public void SendMessage(string methodName, object value = null)
         {
             bool received = false;
-            foreach (MonoBehaviour behaviour in components.OfType<MonoBehaviour>().ToList())
+            foreach (MonoBehaviour behaviour in behaviours)
             {
                 received |= behaviour.Send(methodName, value);
             }
@@ -113,7 +117,7 @@ namespace UnityEngine
         // Wakes, enables or disables the behaviours of this object and its children as their state asks.
         internal void Refresh()
         {
-            foreach (MonoBehaviour behaviour in components.OfType<MonoBehaviour>().ToList())
+            foreach (MonoBehaviour behaviour in behaviours)
             {
                 behaviour.Refresh();
             }
