@@ -102,6 +102,7 @@ public static class Scenes
 
         WaveManager waves = Make<WaveManager>("WaveManager");
         waves.enabled = false;
+        waves.generateLimitsX = new Vector2(-3, 3);
         GameObject prefabs = Node("HurdlePrefabs");
         prefabs.SetActive(false);
         waves.hurdles = new[] { -2f, 0f, 2f }.Select(x =>

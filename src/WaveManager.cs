@@ -24,6 +24,7 @@ public class WaveManager : MonoBehaviour
         {
             t = 0;
             GameObject newHurdle = Instantiate(hurdles[Random.Range(0, hurdles.Length)]);
+            newHurdle.transform.position = new Vector3(Random.Range(generateLimitsX.x, generateLimitsX.y), Random.Range(generateLimitsY.x, generateLimitsY.y), newHurdle.transform.position.z);
             // Every hurdle is removed 20 s after it spawns.
             Destroy(newHurdle.gameObject,20f);
         }

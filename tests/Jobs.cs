@@ -253,7 +253,7 @@ public class Jobs : Game
         Run("wait 1");
         GameObject first = Hurdles().Single();
         Run("wait 18.6");
-        Assert.Equal(10, Hurdles().Length);
+        Assert.Equal(10, Hurdles().Select(h => h.transform.position.x).Where(x => x >= -3 && x <= 3).Distinct().Count());
         Assert.True(first);
         Run("wait 1");
         Assert.False(first);

@@ -91,6 +91,11 @@ namespace UnityEngine
             return random.Next(min, max);
         }
         //-------------------------------------------------------
+        public static float Range(float min, float max)
+        {
+            return min + random.NextSingle() * (max - min);
+        }
+        //-------------------------------------------------------
         public static Vector3 insideUnitSphere
         {
             get
