@@ -32,8 +32,9 @@ public class CameraShake : MonoBehaviour
     //-------------------------------------------------------
     void OnEnable()
     {
-        // The resting position and configured duration are captured on enable. Update counts
-        // shakeDuration down to zero, so ShakeCamera restores it from tempdur.
+        // The resting position and configured duration are captured on enable, unless a shake is
+        // under way. Update counts shakeDuration down to zero, then restores it from tempdur.
+        if (canShake) return;
         originalPos = camTransform.localPosition;
         tempdur = shakeDuration;
     }
@@ -56,7 +57,7 @@ public class CameraShake : MonoBehaviour
         else
         {
             canShake = false;
-            shakeDuration = 0f;
+            shakeDuration = tempdur;
             // Snap back exactly so no offset is left behind.
             camTransform.localPosition = originalPos;
         }
