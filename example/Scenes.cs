@@ -105,11 +105,11 @@ public static class Scenes
         waves.generateLimitsX = new Vector2(-3, 3);
         GameObject prefabs = Node("HurdlePrefabs");
         prefabs.SetActive(false);
-        waves.hurdles = new[] { -2f, 0f, 2f }.Select(x =>
+        waves.hurdles = Enumerable.Range(0, 3).Select(i =>
         {
             SphereCollider hurdle = Make<SphereCollider>("Hurdle", prefabs);
             hurdle.gameObject.tag = "Finish";
-            hurdle.transform.position = new Vector3(x, 0, -2);
+            hurdle.transform.position = new Vector3(0, 0, -2);
             return hurdle.gameObject;
         }).ToArray();
 
