@@ -105,7 +105,7 @@ public class PlayerController : MonoBehaviour
             // coin doesn't remove it. It is destroyed after 2 s.
             GameObject li = Instantiate(coinseffect.gameObject);
             li.transform.parent = Other.gameObject.transform;
-            li.transform.position = Other.gameObject.transform.position+ new Vector3(0f,1f,0f);
+            li.transform.position = Other.gameObject.transform.position+ Vector3.up;
             li.transform.parent = null;
             li.GetComponent<ParticleSystem>().Play(true);
             Destroy(li,2f);
