@@ -103,12 +103,12 @@ public class PlayerController : MonoBehaviour
             GameControler.instance.addCoin(Other.transform);
             // The effect is placed 1 unit above the coin and left unparented, so destroying the
             // coin doesn't remove it. It is destroyed after 2 s.
-            GameObject li = Instantiate(coinseffect.gameObject);
-            li.transform.parent = Other.gameObject.transform;
-            li.transform.position = Other.gameObject.transform.position+ Vector3.up;
-            li.transform.parent = null;
-            li.GetComponent<ParticleSystem>().Play(true);
-            Destroy(li,2f);
+            GameObject pickupEffect = Instantiate(coinseffect.gameObject);
+            pickupEffect.transform.parent = Other.gameObject.transform;
+            pickupEffect.transform.position = Other.gameObject.transform.position+ Vector3.up;
+            pickupEffect.transform.parent = null;
+            pickupEffect.GetComponent<ParticleSystem>().Play(true);
+            Destroy(pickupEffect,2f);
             Destroy(Other.gameObject);
         }
         else if (Other.tag == "Magnet")
