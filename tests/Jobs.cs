@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 using UnityMegaIntegration;
 using Xunit;
 
-// One test a job of ../shared/JOBS.md, in its order.
+// One test for each thing a player does, in the order a player comes to them.
 public class Jobs : Game
 {
     [Fact]
